@@ -6,6 +6,8 @@ namespace VisionFramework.CSRedis.Interface
     /// <summary>
     /// Typed sorted-set operations. A lower score ranks first in ascending order, and ranks are
     /// 0-based.
+    /// Contract for sorted-set cache operations; every member takes the cache key first, and the Async
+    /// variants mirror their synchronous counterparts.
     /// </summary>
     public interface IZSetProvider
     {
@@ -22,7 +24,9 @@ namespace VisionFramework.CSRedis.Interface
         /// </summary>
         /// <typeparam name="TConvertType">The type of the convert type.</typeparam>
         /// <param name="convertValue">The convert value.</param>
-        /// <param name="hasConverted">bool值，是否转换成功.</param>
+        /// <param name="hasConverted">bool值，是否转换成功.
+        /// hasConverted reports whether the returned value is a real conversion result rather than a
+        /// fallback.</param>
         /// <returns></returns>
         TConvertType DoConvert<TConvertType>(object convertValue, out bool hasConverted);
         #endregion
@@ -46,6 +50,8 @@ namespace VisionFramework.CSRedis.Interface
 
         /// <summary>
         /// 添加有序集合
+        /// Each tuple puts the score before the value, the reverse of the generic overload's parameter
+        /// order.
         /// </summary>
         /// <param name="key"></param>
         /// <param name="valueScores"></param>
@@ -61,6 +67,8 @@ namespace VisionFramework.CSRedis.Interface
         /// <summary>
         /// Divides by the same factor that EncryptScore multiplies by; the time part is left in the
         /// fraction.
+        /// EncryptScore and DecryptScore are meant to be used as a pair, so that a decoded score
+        /// matches the value before encoding.
         /// </summary>
         decimal DecryptScore(decimal value);
 
@@ -110,6 +118,7 @@ namespace VisionFramework.CSRedis.Interface
         List<T> RevSortedSetRangByScore<T>(string key, int pageIndex, int pageSize);
         /// <summary>
         /// 倒序获取有序集合
+        /// A null result means the rank could not be determined for the member under this key.
         /// </summary>
         /// <param name="key"></param>
         /// <param name="member"></param>
@@ -143,6 +152,8 @@ namespace VisionFramework.CSRedis.Interface
 
         /// <summary>
         /// 按照score从大到小顺序,返回值和集合中score(min=<score<=max)
+        /// A null count leaves the number of results unbounded; offset skips that many matches within
+        /// the min to max score range.
         /// </summary>
         /// <param name="key"></param>
         /// <param name="startIndex"></param>
@@ -253,6 +264,7 @@ namespace VisionFramework.CSRedis.Interface
 
         /// <summary>
         /// 倒序返回集合中的成员
+        /// This returns a List directly, not a Task, despite the Async name.
         /// </summary>
         /// <param name="key"></param>
         /// <returns></returns>

@@ -88,6 +88,12 @@ namespace VisionFramework.CSRedis.Provider
             return Do(db => db.HIncrBy(key, dataKey, -Convert.ToInt64(val)));
         }
 
+        public IList<T> HashGetList<T>(string key)
+        {
+            key = AddSysCustomKey(key);
+            return Do(db => ConvertList<T>(db.HVals(key)));
+        }
+
         public List<string> HashKeys(string key)
         {
             key = AddSysCustomKey(key);

@@ -10,7 +10,7 @@ namespace VisionFramework.CSRedis.Provider
         /// </summary>
         public void Subscribe(string subChannel, Action<string, global::CSRedis.CSRedisClient.SubscribeMessageEventArgs> handler = null)
         {
-            _conn.Subscribe((subChannel, (msg =>
+            _subscribes[subChannel] = _conn.Subscribe((subChannel, (msg =>
             {
                 // Without a handler, messages are only written to the console.
                 if (handler is null)
@@ -28,6 +28,21 @@ namespace VisionFramework.CSRedis.Provider
         {
             // String messages are published raw; other types are published as JSON.
             return _conn.Publish(channel, ConvertJson(msg));
+        }
+
+        /// <summary>
+        /// The subscription this provider holds for each channel.
+        /// </summary>
+        private readonly System.Collections.Concurrent.ConcurrentDictionary<string, global::CSRedis.CSRedisClient.SubscribeObject> _subscribes = new System.Collections.Concurrent.ConcurrentDictionary<string, global::CSRedis.CSRedisClient.SubscribeObject>();
+
+        public void Unsubscribe(string channel)
+        {
+            if (_subscribes.TryRemove(channel, out var subscribe)) subscribe.Unsubscribe();
+        }
+
+        public void UnsubscribeAll()
+        {
+            foreach (var channel in _subscribes.Keys) Unsubscribe(channel);
         }
 
         public SubscribeProvider(int dbNum, string readWriteHosts) : base(dbNum, readWriteHosts) { }

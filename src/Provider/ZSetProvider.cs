@@ -73,6 +73,33 @@ namespace VisionFramework.CSRedis.Provider
         }
 
         /// <summary>
+        /// 返回集合中的成员(按score由小到大排序)
+        /// </summary>
+        public List<T> SortedSetRangeByRank<T>(string key)
+        {
+            key = AddSysCustomKey(key);
+            return Do(redis => redis.ZRange<T>(key, 0, -1).ToList());
+        }
+
+        /// <summary>
+        /// 集合长度
+        /// </summary>
+        public long SortedSetLength(string key)
+        {
+            key = AddSysCustomKey(key);
+            return Do(redis => redis.ZCard(key));
+        }
+
+        /// <summary>
+        /// 倒序返回集合中的成员(按score由大到小排序)
+        /// </summary>
+        public List<T> RevSortedSetRangeByRank<T>(string key)
+        {
+            key = AddSysCustomKey(key);
+            return Do(redis => redis.ZRevRange<T>(key, 0, -1).ToList());
+        }
+
+        /// <summary>
         /// 倒序获取有序集合(返回score)
         /// </summary>
         /// <param name="key"></param>
@@ -292,6 +319,39 @@ namespace VisionFramework.CSRedis.Provider
             // Async form of SortedSetRank; the result is null when the member is absent.
             return await Do(async redis => await redis.ZRankAsync(key, member));
         }
+
+        /// <summary>
+        /// 根据value删除集合中的数据
+        /// </summary>
+        public async Task<bool> SortedSetRemoveAsync<T>(string key, T value)
+        {
+            key = AddSysCustomKey(key);
+            // True when the member was there and was removed.
+            return await Do(async redis => await redis.ZRemAsync(key, value) > 0);
+        }
+
+        /// <summary>
+        /// 返回集合中的成员(按score由小到大排序)
+        /// </summary>
+        public async Task<List<T>> SortedSetRangeByRankAsync<T>(string key)
+        {
+            key = AddSysCustomKey(key);
+            return await Do(async redis => (await redis.ZRangeAsync<T>(key, 0, -1)).ToList());
+        }
+
+        /// <summary>
+        /// 集合长度
+        /// </summary>
+        public async Task<long> SortedSetLengthAsync(string key)
+        {
+            key = AddSysCustomKey(key);
+            return await Do(async redis => await redis.ZCardAsync(key));
+        }
+
+        /// <summary>
+        /// Returns a List, as declared, not a Task.
+        /// </summary>
+        public List<T> RevSortedSetRangeByRankAsync<T>(string key) => RevSortedSetRangeByRank<T>(key);
 
         /// <summary>
         /// 倒序获取有序集合(返回score)
