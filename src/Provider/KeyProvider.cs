@@ -32,7 +32,8 @@ namespace VisionFramework.CSRedis.Provider
         public bool KeyRename(string key, string newKey)
         {
             key = AddSysCustomKey(key);
-            // Only the source key is prefixed; newKey is passed exactly as given.
+            // Both names are prefixed, so the renamed key stays reachable by its new name.
+            newKey = AddSysCustomKey(newKey);
             return Do(db => db.Rename(key, newKey));
         }
 

@@ -5,7 +5,8 @@ using Newtonsoft.Json;
 namespace VisionFramework.CSRedis.Provider
 {
     /// <summary>
-    /// Push and pop both use the right end of the list, so items come out last-in, first-out.
+    /// Push appends at the right end and pop takes from the left end, so items come out first-in,
+    /// first-out.
     /// </summary>
     public class QueueProvider : BaseProvider,IQueueProvider
     {
@@ -34,7 +35,7 @@ namespace VisionFramework.CSRedis.Provider
             key = AddSysCustomKey(key);
             try
             {
-                var itemJson =  _conn.RPop(key);
+                var itemJson =  _conn.LPop(key);
 
                 // An empty or missing list yields default(T) rather than an error.
                 if (itemJson is null) return default;
@@ -53,7 +54,7 @@ namespace VisionFramework.CSRedis.Provider
             try
             {
                 // Returns the raw JSON text, or null when the list is empty.
-                var itemJson =  _conn.RPop(key);
+                var itemJson =  _conn.LPop(key);
 
                 return itemJson;
             }

@@ -114,8 +114,9 @@ namespace VisionFramework.CSRedis.Provider
             var start = (pageIndex - 1) * pageSize;
             var end = pageIndex * pageSize - 1;
             // start and end are passed as score bounds, not ranks, so this filters by score values
-            // 10..19 rather than taking the tenth to nineteenth members.
-            return Do(redis => redis.ZRevRangeByScore<T>(key, start, end).ToList());
+            // 10..19 rather than taking the tenth to nineteenth members; ZRevRangeByScore takes the
+            // bounds as (max, min).
+            return Do(redis => redis.ZRevRangeByScore<T>(key, end, start).ToList());
         }
 
         /// <summary>
@@ -367,7 +368,7 @@ namespace VisionFramework.CSRedis.Provider
             var end = pageIndex * pageSize - 1;
             // Same page arithmetic; the values are again used as score bounds, and the results
             // come back as raw strings.
-            return await Do(async redis => (await redis.ZRevRangeByScoreAsync(key, start, end)).ToList());
+            return await Do(async redis => (await redis.ZRevRangeByScoreAsync(key, end, start)).ToList());
         }
 
         /// <summary>

@@ -16,15 +16,15 @@ public class ListProvider : BaseProvider, IListProvider
     public void ListRightPush<T>(string key, T value)
     {
         key = AddSysCustomKey(key);
-        // Inserts at the head, the end the pop reads, so items come back last-in, first-out.
-        Do(db => db.LPush(key, ConvertJson(value)));
+        // Appends at the tail, the right end.
+        Do(db => db.RPush(key, ConvertJson(value)));
     }
 
     public T ListRightPop<T>(string key)
     {
         // Must match the push's prefixing, or the pop reads another list.
         key = AddSysCustomKey(key);
-        return Do(db => db.LPop<T>(key));
+        return Do(db => db.RPop<T>(key));
     }
 
     public void ListRemove<T>(string key, T value)
