@@ -22,6 +22,11 @@ namespace VisionFramework.CSRedis.Tests
         });
 
         /// <summary>
+        /// A key of this run's own, so that runs against the same server don't meet.
+        /// </summary>
+        public static string Key(string name) => $"{name}:{Guid.NewGuid():N}";
+
+        /// <summary>
         /// A plain client on the same server, which sees keys as they are stored.
         /// </summary>
         public static CSRedisClient Plain(int database = 0) => new CSRedisClient($"{Connection},defaultDatabase={database}");

@@ -1,0 +1,7 @@
+namespace VisionFramework.CSRedis.Tests
+{
+    public class Model
+    {
+        public int A { get; set; }
+    }
+}
