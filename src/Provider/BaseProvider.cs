@@ -10,8 +10,8 @@ namespace VisionFramework.CSRedis.Provider
         #region Constructor、Field And Property
 
         /// <summary>
-        /// Shared with every caller when the instance came from RedisClient.Instance, so disposing
-        /// this provider disposes that client for all of them.
+        /// Shared with every caller: RedisClient.Instance, or the one client RedisClient keeps for
+        /// this connection and database, so disposing this provider leaves it open for the others.
         /// </summary>
         internal readonly CSRedisClient _conn;
         private string _host;
@@ -68,7 +68,7 @@ namespace VisionFramework.CSRedis.Provider
         public DateTime GetServerTime() => _conn.NodesServerManager.Time().FirstOrDefault().Item2;
         
 
-        public void Dispose() { _conn.Dispose(); }
+        public void Dispose() { }
     }
     #endregion
 }

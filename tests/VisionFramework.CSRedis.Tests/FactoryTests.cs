@@ -17,6 +17,9 @@ namespace VisionFramework.CSRedis.Tests
             factory.CreateStringProvider().StringSet("factory:key", "db5");
 
             Assert.Equal("db5", Redis.Plain(5).Get(Redis.InstanceName + "factory:key"));
+
+            // Providers share their connection's client: disposing one leaves the others working.
+            ((IDisposable)Redis.Factory().CreateStringProvider()).Dispose();
             Assert.Equal("db0", before.StringGet("factory:key"));
         }
     }
