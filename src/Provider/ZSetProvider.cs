@@ -113,10 +113,9 @@ namespace VisionFramework.CSRedis.Provider
             // gives start -10 and end -1.
             var start = (pageIndex - 1) * pageSize;
             var end = pageIndex * pageSize - 1;
-            // start and end are passed as score bounds, not ranks, so this filters by score values
-            // 10..19 rather than taking the tenth to nineteenth members; ZRevRangeByScore takes the
-            // bounds as (max, min).
-            return Do(redis => redis.ZRevRangeByScore<T>(key, end, start).ToList());
+            // start and end are ranks counted from the highest score, so page 2 of size 10 is the
+            // eleventh to twentieth members.
+            return Do(redis => redis.ZRevRange<T>(key, start, end).ToList());
         }
 
         /// <summary>
@@ -227,8 +226,8 @@ namespace VisionFramework.CSRedis.Provider
             // Same page arithmetic as above: page 1 of size 20 gives 0 and 19.
             var start = (pageIndex - 1) * pageSize;
             var end = pageIndex * pageSize - 1;
-            // As in the reverse version, start and end are used as score bounds, not ranks.
-            return Do(redis => redis.ZRangeByScore<T>(key, start, end).ToList());
+            // As in the reverse version, start and end are ranks, here counted from the lowest score.
+            return Do(redis => redis.ZRange<T>(key, start, end).ToList());
         }
 
         /// <summary>
@@ -366,9 +365,9 @@ namespace VisionFramework.CSRedis.Provider
             key = AddSysCustomKey(key);
             var start = (pageIndex - 1) * pageSize;
             var end = pageIndex * pageSize - 1;
-            // Same page arithmetic; the values are again used as score bounds, and the results
-            // come back as raw strings.
-            return await Do(async redis => (await redis.ZRevRangeByScoreAsync(key, end, start)).ToList());
+            // Same page arithmetic; the values are again ranks from the highest score, and the
+            // results come back as raw strings.
+            return await Do(async redis => (await redis.ZRevRangeAsync(key, start, end)).ToList());
         }
 
         /// <summary>

@@ -18,10 +18,10 @@ namespace VisionFramework.CSRedis.Tests
             Assert.Equal(new[] { "a", "b", "d", "c" }, _zset.SortedSetRangeByRank<string>(key));
             Assert.Equal(new[] { "c", "d", "b", "a" }, _zset.RevSortedSetRangeByRank<string>(key));
 
-            // Page 1 of size 10 is the score window 0..9.
-            Assert.Equal(new[] { "a", "b", "d" }, _zset.SortedSetRangByScore<string>(key, 1, 10));
-            Assert.Equal(new[] { "d", "b", "a" }, _zset.RevSortedSetRangByScore<string>(key, 1, 10));
-            Assert.Equal(new[] { "c" }, await _zset.RevSortedSetRangByScoreAsync(key, 2, 10));
+            // Pages are ranks in score order, whatever the scores are.
+            Assert.Equal(new[] { "d", "c" }, _zset.SortedSetRangByScore<string>(key, 2, 2));
+            Assert.Equal(new[] { "c", "d" }, _zset.RevSortedSetRangByScore<string>(key, 1, 2));
+            Assert.Equal(new[] { "b", "a" }, await _zset.RevSortedSetRangByScoreAsync(key, 2, 2));
 
             Assert.Equal(12m, _zset.GetSortSetScore(key, "c"));
             Assert.Equal(4, _zset.SortedSetLength(key));
