@@ -466,23 +466,24 @@ namespace VisionFramework.CSRedis.Provider
         /// <summary>
         /// Packs the score into the high digits and the inverse of the server time into the low
         /// digits. With equal scores, earlier adds get larger values, so they rank first in
-        /// descending order. Score 3 at time t becomes 3×10^16 + (9999999999999 − t).
+        /// descending order. Score 3 at time t becomes 3×10^13 + (9999999999999 − t), which a Redis
+        /// score (a double) holds exactly while the score is below about 900.
         /// </summary>
         public decimal EncryptScore(decimal score)
         {
             // Server time is used rather than local time, so different hosts produce comparable
             // tie-breakers.
             long time = GetServerTime().ToUnixTimeStamp();
-            decimal tick = 10000000000000000m;
-            // The time term stays below 10^16 only while time is at most 9999999999999, so it does
-            // not spill into the score digits.
+            decimal tick = 10000000000000m;
+            // The time term stays below 10^13 while time is at most 9999999999999, so it does not
+            // spill into the score digits.
             var tempScore = (score * tick + (9999999999999 - time));
             return tempScore;
         }
 
         public  decimal DecryptScore(decimal value)
         {
-            decimal tick = 10000000000000000m;
+            decimal tick = 10000000000000m;
             // This is a plain division, so the result keeps the time part as a fraction; round or
             // truncate it to get the original score back.
             decimal reslnt = value / tick;

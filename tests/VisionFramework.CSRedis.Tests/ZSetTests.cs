@@ -34,9 +34,15 @@ namespace VisionFramework.CSRedis.Tests
         }
 
         [Fact]
-        public void EncryptedScoreDecryptsToTheScoreInItsIntegerPart()
+        public void EncryptedScoreSurvivesTheServerAndDecryptsToTheScoreInItsIntegerPart()
         {
             Assert.Equal(3m, Math.Truncate(_zset.DecryptScore(_zset.EncryptScore(3))));
+
+            // The server keeps scores as doubles: the time digits must not be rounded off.
+            var key = Redis.Key("zset");
+            var encrypted = _zset.EncryptScore(100);
+            _zset.SortedSetAdd(key, "a", encrypted);
+            Assert.Equal(encrypted, _zset.GetSortSetScore(key, "a"));
         }
 
         [Fact]
