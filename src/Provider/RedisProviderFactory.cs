@@ -93,13 +93,13 @@ namespace VisionFramework.CSRedis.Provider
             var stringProvider = CreateStringProvider();
             // Server time in Unix seconds forms the leading part of the ID, so IDs from different
             // machines share one clock.
-            var dateTimeOffset = (long)((BaseProvider)(object)stringProvider).GetServerTime().ToUnixTimeStamp();//返回时间戳
+            var dateTimeOffset = ((BaseProvider)stringProvider).GetServerTime().ToUnixTimeStamp();//返回时间戳
 
-            key = ((BaseProvider)(object)stringProvider).AddSysCustomKey(key);
+            key = ((BaseProvider)stringProvider).AddSysCustomKey(key);
 
             // Seeds the counter at 0 with the expiry only when the key is absent; an existing
             // counter keeps its value and TTL.
-            stringProvider.StringSet(key, ((Int32)00000).ToString(), keyExpireTime, When.NotExists);
+            stringProvider.StringSet(key, "0", keyExpireTime, When.NotExists);
             // Atomic on the server, so concurrent callers each receive a distinct number.
             double number = stringProvider.StringIncrement(key, incrementValue);
 
