@@ -42,8 +42,7 @@ namespace VisionFramework.CSRedis.Provider
         {
             // Strings are stored as-is, without JSON quotes; every other type is serialized to
             // JSON.
-            string result = value is string ? value.ToString() : JsonConvert.SerializeObject(value);
-            return result;
+            return value is string ? value.ToString() : JsonConvert.SerializeObject(value);
         }
 
         public T ConvertObj<T>(string value) => JsonConvert.DeserializeObject<T>(value);

@@ -50,8 +50,7 @@ namespace VisionFramework.CSRedis.Provider
             return Do(db =>
                             {
                                 // Null when either the hash or the field does not exist.
-                                var value = db.HGet(key, dataKey);
-                                return value;
+                                return db.HGet(key, dataKey);
                             });
 
         }
@@ -158,8 +157,7 @@ namespace VisionFramework.CSRedis.Provider
             key = AddSysCustomKey(key);
             return await Do(async db =>
             {
-                string[] result = await db.HKeysAsync(key);
-                return result.ToList();
+                return (await db.HKeysAsync(key)).ToList();
             });
         }
         #endregion

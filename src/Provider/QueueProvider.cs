@@ -54,9 +54,7 @@ namespace VisionFramework.CSRedis.Provider
             try
             {
                 // Returns the raw JSON text, or null when the list is empty.
-                var itemJson =  _conn.LPop(key);
-
-                return itemJson;
+                return _conn.LPop(key);
             }
             catch (Exception e)
             {

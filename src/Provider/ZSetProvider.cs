@@ -131,8 +131,7 @@ namespace VisionFramework.CSRedis.Provider
             {
                 // Rank counts from the highest score, 0-based; the result is null when the member
                 // or key is absent.
-                var result = redis.ZRevRank(key, member);
-                return result;
+                return redis.ZRevRank(key, member);
             });
         }
 
@@ -178,8 +177,7 @@ namespace VisionFramework.CSRedis.Provider
             {
                 // Rank counts from the lowest score, 0-based; the result is null when the member
                 // or key is absent.
-                var result = redis.ZRank(key, member);
-                return result;
+                return redis.ZRank(key, member);
             });
         }
 
@@ -382,8 +380,7 @@ namespace VisionFramework.CSRedis.Provider
             return await Do(async redis =>
             {
                 // Async form of RevSortedSetRank; rank 0 is the highest score.
-                var result = await redis.ZRevRankAsync(key, member);
-                return result;
+                return await redis.ZRevRankAsync(key, member);
             });
         }
 
@@ -477,8 +474,7 @@ namespace VisionFramework.CSRedis.Provider
             decimal tick = 10000000000000m;
             // The time term stays below 10^13 while time is at most 9999999999999, so it does not
             // spill into the score digits.
-            var tempScore = (score * tick + (9999999999999 - time));
-            return tempScore;
+            return score * tick + (9999999999999 - time);
         }
 
         public  decimal DecryptScore(decimal value)
@@ -486,8 +482,7 @@ namespace VisionFramework.CSRedis.Provider
             decimal tick = 10000000000000m;
             // This is a plain division, so the result keeps the time part as a fraction; round or
             // truncate it to get the original score back.
-            decimal reslnt = value / tick;
-            return reslnt;
+            return value / tick;
         }
 
 
