@@ -16,7 +16,7 @@ namespace VisionFramework.CSRedis.Provider
         
 
         /// <summary>
-        /// 1、添加至有序集合
+        /// 添加至有序集合
         /// </summary>
         /// <param name="key"></param>
         /// <param name="value"></param>
@@ -32,7 +32,7 @@ namespace VisionFramework.CSRedis.Provider
         }
 
         /// <summary>
-        /// 2、添加至有序集合（时间排序）
+        /// 添加至有序集合（时间排序）
         /// </summary>
         /// <param name="key"></param>
         /// <param name="value"></param>
