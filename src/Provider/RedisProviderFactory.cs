@@ -93,7 +93,7 @@ namespace VisionFramework.CSRedis.Provider
             var stringProvider = CreateStringProvider();
             // Server time in Unix seconds forms the leading part of the ID, so IDs from different
             // machines share one clock.
-            var dateTimeOffset = ((BaseProvider)stringProvider).GetServerTime().ToUnixTimeStamp();//返回时间戳
+            var timeStamp = ((BaseProvider)stringProvider).GetServerTime().ToUnixTimeStamp();//返回时间戳
 
             key = ((BaseProvider)stringProvider).AddSysCustomKey(key);
 
@@ -122,7 +122,7 @@ namespace VisionFramework.CSRedis.Provider
                     }
                 }
             }
-            return $"{dateTimeOffset}{supplyNum}";
+            return $"{timeStamp}{supplyNum}";
         }
 
         /// <summary>
